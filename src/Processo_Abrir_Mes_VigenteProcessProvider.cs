@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using System.DateTime_Extensions;
 using COMPONENTS.Data;
 using COMPONENTS.Util;
-using PROJETO.DataTLGC;
-using COMPONENTS.MessageManager;
 
 namespace PROJETO.DataProviders
 {

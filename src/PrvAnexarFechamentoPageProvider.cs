@@ -13,7 +13,8 @@ namespace PROJETO.DataProviders {
     using System.Collections.Generic;
     using System.Security.Cryptography;
     using Newtonsoft.Json;
-    using Telerik.Web.UI;
+    using COMPONENTS.Data;
+    using COMPONENTS.Util;
     
     
     /// <summary>
