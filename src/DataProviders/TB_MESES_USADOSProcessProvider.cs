@@ -6,12 +6,10 @@ namespace PROJETO.DataProviders
 {
 	public class TB_MESES_USADOSProcessProvider
 	{
-		public IGeneralDataProvider MainProvider;
 		public string TableName, DatabaseName;
 
 		public TB_MESES_USADOSProcessProvider(IGeneralDataProvider Provider, string TableName, string DatabaseName)
 		{
-			MainProvider = Provider;
 			this.TableName = TableName;
 			this.DatabaseName = DatabaseName;
 		}

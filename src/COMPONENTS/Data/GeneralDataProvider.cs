@@ -14,7 +14,7 @@ namespace COMPONENTS.Data
 	public class GeneralDataProvider
 	{
 		public IGeneralDataProvider MainProvider;
-		public string TableName, DatabaseName, IndexName, Name;
+		public string TableName, DatabaseName, Name;
 		public GeneralProvider PageProvider;
 		public SelectCommand SelectCommand = new SelectCommand();
 		private GeneralDataProviderItem _Item;
@@ -25,7 +25,6 @@ namespace COMPONENTS.Data
 			MainProvider = Provider;
 			this.TableName = TableName;
 			this.DatabaseName = DatabaseName;
-			this.IndexName = IndexName;
 			this.Name = Name;
 		}
 
