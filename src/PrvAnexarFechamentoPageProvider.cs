@@ -229,10 +229,10 @@ namespace PROJETO.DataProviders {
             String fileName = this.MainProvider.DataProvider.Item["anexoRelatorio"].GetFormattedValue();
             // The stored name is year, month and a fixed suffix plus the original extension, e.g.
             // anoReferencia 2024, mesReferencia 3 and "rel.pdf" give "20243Financeiro.pdf" if the
-            // month is not zero-padded. A later upload for the same month and suffix yields the
-            // same name.
+            // month is not zero-padded, kept in the church's own folder. A later upload by the same
+            // church for the same month and suffix yields the same name.
             String newFileName = this.MainProvider.DataProvider.Item["anoReferencia"].GetFormattedValue() + this.MainProvider.DataProvider.Item["mesReferencia"].GetFormattedValue() + "Financeiro" +  new FileInfo(System.Web.HttpContext.Current.Server.MapPath(fileName)).Extension;
-            return S3Helper.UploadFile("anexoRelatorio36461", fileName, newFileName, "financeiro");
+            return S3Helper.UploadFile("anexoRelatorio36461", fileName, newFileName, "financeiro/" + this.MainProvider.DataProvider.Item["codigoIgreja"].GetFormattedValue());
         }
 
         private String UploadFile1() {
@@ -240,7 +240,7 @@ namespace PROJETO.DataProviders {
             // Built like the report name but with the "Contabil" suffix, so the two attachments of
             // one month get distinct names even when their extensions match.
             String newFileName = this.MainProvider.DataProvider.Item["anoReferencia"].GetFormattedValue() + this.MainProvider.DataProvider.Item["mesReferencia"].GetFormattedValue() + "Contabil" +  new FileInfo(System.Web.HttpContext.Current.Server.MapPath(fileName)).Extension;
-            return S3Helper.UploadFile("anexoOfx36461", fileName, newFileName, "financeiro");
+            return S3Helper.UploadFile("anexoOfx36461", fileName, newFileName, "financeiro/" + this.MainProvider.DataProvider.Item["codigoIgreja"].GetFormattedValue());
         }
     }
 }

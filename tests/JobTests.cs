@@ -64,9 +64,9 @@ namespace Tests
 			Church(902, "Igreja Teste Sul", 3, "150.50");
 			string Report = Guid.NewGuid().ToString(), Ofx = Guid.NewGuid().ToString();
 			Post("PrvAnexarFechamento.aspx", Closing("902", "3", Report, Ofx));
-			Assert.Equal($"{Today:yyyy-MM-dd} 1 150.50 financeiro/20243Financeiro.pdf financeiro/20243Contabil.ofx", Sql("SELECT CONCAT_WS(' ', dataEntregue, EntregueIgreja, VALORARECEBER, anexoRelatorio, anexoOfx) FROM bririvik_AM.TB_MESES_FECHAMENTO_IGREJA WHERE codigoIgreja = 902 AND mesReferencia = 3 AND anoReferencia = 2024"));
-			Assert.Equal(Report, Http.GetStringAsync("http://127.0.0.1:4568/anexos/financeiro/20243Financeiro.pdf").Result);
-			Assert.Equal(Ofx, Http.GetStringAsync("http://127.0.0.1:4568/anexos/financeiro/20243Contabil.ofx").Result);
+			Assert.Equal($"{Today:yyyy-MM-dd} 1 150.50 financeiro/902/20243Financeiro.pdf financeiro/902/20243Contabil.ofx", Sql("SELECT CONCAT_WS(' ', dataEntregue, EntregueIgreja, VALORARECEBER, anexoRelatorio, anexoOfx) FROM bririvik_AM.TB_MESES_FECHAMENTO_IGREJA WHERE codigoIgreja = 902 AND mesReferencia = 3 AND anoReferencia = 2024"));
+			Assert.Equal(Report, Http.GetStringAsync("http://127.0.0.1:4568/anexos/financeiro/902/20243Financeiro.pdf").Result);
+			Assert.Equal(Ofx, Http.GetStringAsync("http://127.0.0.1:4568/anexos/financeiro/902/20243Contabil.ofx").Result);
 		}
 
 		[Fact]
