@@ -45,13 +45,13 @@ namespace PROJETO.DataProviders {
                 return new bririvik_AM_TB_MESES_FECHAMENTO_IGREJAItem(MainProvider.DatabaseName);
             }
             else if (Provider.Name == "AUX_igreja") {
-                return new bririvik_cafinpi_igrejaItem("bririvik_cafinpiSystem.Collections.ObjectModel.ObservableCollection`1[GAS.TableField]");
+                return new bririvik_cafinpi_igrejaItem("bririvik_cafinpi");
             }
             else if (Provider.Name == "AUX_TB_MES_EXTENSO") {
-                return new bririvik_AM_TB_MES_EXTENSOItem("bririvik_AMSystem.Collections.ObjectModel.ObservableCollection`1[GAS.TableField]");
+                return new bririvik_AM_TB_MES_EXTENSOItem("bririvik_AM");
             }
             else if (Provider.Name == "AUX_TB_MESES_FECHAMENTO_IGREJA1") {
-                return new bririvik_cafinpi_TB_MESES_FECHAMENTO_IGREJAItem("bririvik_cafinpiSystem.Collections.ObjectModel.ObservableCollection`1[GAS.TableField]");
+                return new bririvik_cafinpi_TB_MESES_FECHAMENTO_IGREJAItem("bririvik_cafinpi");
             }
             else {
                 return Provider.Item;
