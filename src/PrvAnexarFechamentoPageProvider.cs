@@ -176,14 +176,9 @@ namespace PROJETO.DataProviders {
         /// <param name="ProcessName">The name of the process in the Process table (ex: AD continously). When not informed is processed 'ALL' process</param>
         /// <param name="AllProcess">Execute all process from process table with same Name={ProcessName}</param>
         public void CreateProcess(string ProcessName, bool AllProcess, int Pos) {
-            String ContaCapital = "";
-            Object ValorCapita = "";
-            Object ProcCapitaRef = "";
-
             // Each call starts from a new, empty process dictionary, so ExecuteSingleProcess finds
             // no processes unless this method adds them.
             Process = new Dictionary<string, Process>();
-            Process.Clear();
         }
         
         /// <summary>
@@ -192,21 +187,14 @@ namespace PROJETO.DataProviders {
         /// <param name="Pos">Action of current operation 1=Insert 2=Update 3=Delete</param>
         /// <param name="SituationProcess">Situation of the Process process => E=Entry O=Old P=Process</param>
         public override void CreateReverseProcess(int Pos, string SituationProcess) {
-            String ContaCapital = "";
-            Object ValorCapita = "";
-            Object ProcCapitaRef = "";
             // The reverse process dictionary is replaced on every call, discarding earlier
             // contents.
             ReverseProcess = new Dictionary<string, Process>();
-            ReverseProcess.Clear();
-            
-            Dictionary<string, bool> ProcessList = new Dictionary<string, bool>();
         }
         
         public override void CreateEntries(EntryCommand EntryCommand) {
             // Entries are rebuilt from empty each time, whatever the command.
             Entries = new Dictionary<string, Entry>();
-            Entries.Clear();
             if ((EntryCommand == EntryCommand.Insert) || (EntryCommand == EntryCommand.Update)) {
             }
             else if (EntryCommand == EntryCommand.Delete) {
@@ -215,8 +203,6 @@ namespace PROJETO.DataProviders {
  
         public override void CreateEntriesItems(Entry Entry, int vgNparc) {
             Entry.EntryItems.Clear();
-            Object Complement = "";
-            Object EntryCod = Entry.Title;
         }
         
         /// <summary>

@@ -22,7 +22,6 @@ namespace COMPONENTS.Data
 
 	public class Entry
 	{
-		public object Title;
 		public List<object> EntryItems = new List<object>();
 	}
 
