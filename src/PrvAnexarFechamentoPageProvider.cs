@@ -122,12 +122,12 @@ namespace PROJETO.DataProviders {
                 // Only a path starting with "~/" is uploaded; any other value falls through to the
                 // empty-string return, and the cast assumes the field value is a string.
                 if (((string)(this.MainProvider.DataProvider.Item["anexoRelatorio"].GetValue())).StartsWith("~/")){
-                    return this.MainProvider.DataProvider.Dao.ToSql(new TextField("", this.UploadFile()).GetFormattedValue(""), FieldType.Char);
+                    return this.MainProvider.DataProvider.Dao.ToSql(new TextField("", this.UploadAnexoRelatorio()).GetFormattedValue(""), FieldType.Char);
                 }
             }
             else if (FieldName == "anexoOfx") {
                 if (((string)(this.MainProvider.DataProvider.Item["anexoOfx"].GetValue())).StartsWith("~/")){
-                    return this.MainProvider.DataProvider.Dao.ToSql(new TextField("", this.UploadFile1()).GetFormattedValue(""), FieldType.Char);
+                    return this.MainProvider.DataProvider.Dao.ToSql(new TextField("", this.UploadAnexoOfx()).GetFormattedValue(""), FieldType.Char);
                 }
             }
             else if (FieldName == "VALORARECEBER") {
@@ -211,7 +211,7 @@ namespace PROJETO.DataProviders {
         public override bool Validate(GeneralDataProviderItem ProviderItem) {
             return (ProviderItem.Errors.Count == 0);
         }
-        private String UploadFile() {
+        private String UploadAnexoRelatorio() {
             String fileName = this.MainProvider.DataProvider.Item["anexoRelatorio"].GetFormattedValue();
             // The stored name is year, month and a fixed suffix plus the original extension, e.g.
             // anoReferencia 2024, mesReferencia 3 and "rel.pdf" give "20243Financeiro.pdf" if the
@@ -221,7 +221,7 @@ namespace PROJETO.DataProviders {
             return S3Helper.UploadFile("anexoRelatorio36461", fileName, newFileName, "financeiro/" + this.MainProvider.DataProvider.Item["codigoIgreja"].GetFormattedValue());
         }
 
-        private String UploadFile1() {
+        private String UploadAnexoOfx() {
             String fileName = this.MainProvider.DataProvider.Item["anexoOfx"].GetFormattedValue();
             // Built like the report name but with the "Contabil" suffix, so the two attachments of
             // one month get distinct names even when their extensions match.
